@@ -11,7 +11,7 @@ CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 var type = Assembly.Load("SP80Driver").GetTypes().Single(t => t.GetCustomAttribute<SensorDriverAttribute>() != null);
 var info = (IDriverInformation)Activator.CreateInstance(type.GetCustomAttribute<SensorDriverAttribute>().Type);
 var factory = ((ProxyGnssDriver)Activator.CreateInstance(type)).TransformationFactory;
-double D(int i) => double.Parse(args[i], CultureInfo.InvariantCulture);
+double D(int i) => double.Parse(args[i]);
 try
 {
     switch (args.FirstOrDefault())
