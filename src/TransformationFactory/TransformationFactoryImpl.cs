@@ -1,14 +1,12 @@
-using System;
-
 namespace TransformationFactory
 {
-    /// <summary>
-    /// This is container of the factory that implement ITransformationFactory.
-    /// </summary>
     using System;
     using Brimeto.Ssi.DriverCommon.Core;
     using Brimeto.ITRF;
 
+    /// <summary>
+    /// This is container of the factory that implement ITransformationFactory.
+    /// </summary>
     public class TransformationFactory : ITransformationFactory
     {
         /// <summary>
