@@ -18,12 +18,9 @@ namespace TransformationFactory
         {
             try
             {
-                double x;
-                double y;
-                double z;
                 // The origin point (0, 0, 0) is used only to trigger initialization; the output
                 // values are discarded.
-                ITRFTransformer.GeoToXyz(0, 0, 0, out x, out y, out z);
+                ITRFTransformer.GeoToXyz(0, 0, 0, out _, out _, out _);
             }
             catch(TypeInitializationException)
             {
