@@ -8,7 +8,7 @@ namespace Brimeto.Ssi.Driver.CarpoBased.Driver.SP80.Android
     /// Class that inherit IPdoLoader for GnssDriver
     /// </summary>
     [SensorDriver(typeof(DriverMetadata.DriverInformation))]
-    public class SP80Driver : Brimeto.Ssi.DriverProxy.Gnss.Android.Bridge.ProxyGnssDriver
+    public class SP80Driver : ProxyGnssDriver
     {
         private ITransformationFactory m_transformationFactory;
 
